@@ -41,7 +41,7 @@ namespace VS_Release_Shortcutter
             Environment.SpecialFolder special = Environment.SpecialFolder.Personal;
             String path = Environment.GetFolderPath(special);
 
-            path += @"\Visual Studio 2010\Projects\";
+            path = Path.Combine(path, "Visual Studio 2010", "Projects") + Path.DirectorySeparatorChar;
 
             return path;
         }
@@ -51,7 +51,7 @@ namespace VS_Release_Shortcutter
             Environment.SpecialFolder special = Environment.SpecialFolder.Personal;
             String path = Environment.GetFolderPath(special);
 
-            path += @"\Visual Studio 2008\Projects\";
+            path = Path.Combine(path, "Visual Studio 2008", "Projects") + Path.DirectorySeparatorChar;
 
             return path;
         }
@@ -96,7 +96,7 @@ namespace VS_Release_Shortcutter
             Environment.SpecialFolder special = Environment.SpecialFolder.StartMenu;
             String path = Environment.GetFolderPath(special);
 
-            path += @"\Programs\";
+            path = Path.Combine(path, "Programs") + Path.DirectorySeparatorChar;
 
             return path;
         }
@@ -172,7 +172,7 @@ namespace VS_Release_Shortcutter
 
             bool inReleaseDir = dirName.Contains("release");
             bool isExe = Path.GetExtension(filename) == ".exe";
-            bool inObjFolder = dirName.Contains("\\obj\\");
+            bool inObjFolder = dirName.Contains(Path.DirectorySeparatorChar + "obj" + Path.DirectorySeparatorChar);
 
             bool isProjectExe = filename.Contains(@"vshost");
 
@@ -241,7 +241,7 @@ namespace VS_Release_Shortcutter
                 return;
             }
 
-            _menuDirectory = GetProgramsStartMenuPath() + txtMenuDirName.Text + @"\";
+            _menuDirectory = GetProgramsStartMenuPath() + txtMenuDirName.Text + Path.DirectorySeparatorChar;
 
             //Our destination folder
             if(String.IsNullOrEmpty(_menuDirectory))
@@ -263,7 +263,7 @@ namespace VS_Release_Shortcutter
             BeginShortcutCreation(visualStudioProjectsPath);
 
             //Show the new folder
-            Process.Start(_menuDirectory);
+            Process.Start("explorer.exe", "\"" + _menuDirectory + "\"");
         }
     }
 }

@@ -10,6 +10,8 @@ namespace VS_Release_Shortcutter
         //Follows the user name in the default menu folder name
         public const String Programs = "'s Programs";
 
+        public const String DeleteQuestion = "Delete the files already in this folder?";
+
         public const String DeleteError = "Could not delete the existing shortcuts.";
 
         public const String StartMenuPathError = "Could not find the Start Menu's Programs folder.";

@@ -204,7 +204,15 @@ namespace VS_Release_Shortcutter
 
                 FileInfo[] files = di.GetFiles();
 
-                DeleteFiles(files);
+                //The folder may hold other programs' shortcuts, so only with the user's leave
+                if(files.Length > 0 &&
+                   MessageBox.Show(GlobalStrings.DeleteQuestion + "\n" + _menuDirectory, 
+                                   Application.ProductName, 
+                                   MessageBoxButtons.YesNo, 
+                                   MessageBoxIcon.Question) == DialogResult.Yes)
+                {
+                    DeleteFiles(files);
+                }
             }
         }
 

@@ -45,10 +45,16 @@ namespace VS_Release_Shortcutter.Tests
             return path;
         }
 
-        private void Create(String name)
+        private void Create(String name, DialogResult answer = DialogResult.Yes)
         {
+            //Answers the question asked before the files already in the folder are deleted
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) => Application.OpenForms.OfType<Form>().Where(f => f != _form).ToList().ForEach(f => f.DialogResult = answer);
+            timer.Start();
+
             _form.Controls["txtMenuDirName"].Text = name;
             ((Button)_form.Controls["btnCreate"]).PerformClick();
+            timer.Dispose();
         }
 
         private String[] Shortcuts(String name)
@@ -65,7 +71,6 @@ namespace VS_Release_Shortcutter.Tests
             MakeFile("Visual Studio 2010/Projects/App/App/bin/Debug/DebugApp.exe");
             MakeFile("Visual Studio 2010/Projects/App/App/obj/Release/ObjApp.exe");
             MakeFile("Visual Studio 2010/Projects/WindowsFormsApplication1/bin/Release/WindowsFormsApplication1.exe");
-            MakeFile("work/Programs/My Tools/Stale.lnk");
 
             Create("  My  Tools!! ");
 
@@ -76,6 +81,19 @@ namespace VS_Release_Shortcutter.Tests
             Create("My Tools");
 
             Assert.Equal(new[] { "App.lnk", "WindowsFormsApplication1.lnk" }, Shortcuts("My Tools"));
+        }
+
+        [Fact]
+        public void FilesAlreadyInFolderAreDeletedOnlyWhenUserAgrees()
+        {
+            MakeFile("Visual Studio 2010/Projects/App/bin/Release/App.exe");
+            MakeFile("work/Programs/Accessories/Notepad.lnk");
+
+            Create("Accessories", DialogResult.No);
+            Assert.Equal(new[] { "App.lnk", "Notepad.lnk" }, Shortcuts("Accessories"));
+
+            Create("Accessories");
+            Assert.Equal(new[] { "App.lnk" }, Shortcuts("Accessories"));
         }
 
         [Fact]

@@ -21,22 +21,22 @@ namespace VS_Release_Shortcutter
 
         private String GetVisualStudioProjectsPath()
         {
-            String path2008 = Get2008SearchPath();
             String path2010 = Get2010SearchPath();
+            String path2008 = Get2008SearchPath();
 
-            if(Directory.Exists(path2008))
-            {
-                return path2008;
-            }
-            else if(Directory.Exists(path2010))
+            if(Directory.Exists(path2010))
             {
                 return path2010;
+            }
+            else if(Directory.Exists(path2008))
+            {
+                return path2008;
             }
 
             return String.Empty;
         }
 
-        private String Get2008SearchPath()
+        private String Get2010SearchPath()
         {
             Environment.SpecialFolder special = Environment.SpecialFolder.Personal;
             String path = Environment.GetFolderPath(special);
@@ -46,7 +46,7 @@ namespace VS_Release_Shortcutter
             return path;
         }
 
-        private String Get2010SearchPath()
+        private String Get2008SearchPath()
         {
             Environment.SpecialFolder special = Environment.SpecialFolder.Personal;
             String path = Environment.GetFolderPath(special);

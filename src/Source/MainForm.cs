@@ -38,8 +38,7 @@ namespace VS_Release_Shortcutter
 
         private String Get2010SearchPath()
         {
-            Environment.SpecialFolder special = Environment.SpecialFolder.Personal;
-            String path = Environment.GetFolderPath(special);
+            String path = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
             path = Path.Combine(path, "Visual Studio 2010", "Projects") + Path.DirectorySeparatorChar;
 
@@ -48,8 +47,7 @@ namespace VS_Release_Shortcutter
 
         private String Get2008SearchPath()
         {
-            Environment.SpecialFolder special = Environment.SpecialFolder.Personal;
-            String path = Environment.GetFolderPath(special);
+            String path = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
             path = Path.Combine(path, "Visual Studio 2008", "Projects") + Path.DirectorySeparatorChar;
 
@@ -93,8 +91,7 @@ namespace VS_Release_Shortcutter
 
         private String GetProgramsStartMenuPath()
         {
-            Environment.SpecialFolder special = Environment.SpecialFolder.StartMenu;
-            String path = Environment.GetFolderPath(special);
+            String path = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu);
 
             path = Path.Combine(path, "Programs") + Path.DirectorySeparatorChar;
 
@@ -111,8 +108,7 @@ namespace VS_Release_Shortcutter
         {
             //Create an instance of the shell
             var shell = new IWshShell_Class();
-            object shortcut = shell.CreateShortcut(saveLocation);
-            var wsh = (IWshShortcut)shortcut;
+            var wsh = (IWshShortcut)shell.CreateShortcut(saveLocation);
 
             wsh.TargetPath = targetPath;
             wsh.Description = description;
@@ -167,8 +163,7 @@ namespace VS_Release_Shortcutter
         private bool IsValidReleaseExecutable(FileInfo fi)
         {
             String filename = fi.Name.ToLowerInvariant();
-            String dirName = Path.GetDirectoryName(fi.FullName);
-                   dirName = dirName.ToLowerInvariant();
+            String dirName = Path.GetDirectoryName(fi.FullName).ToLowerInvariant();
 
             bool inReleaseDir = dirName.Contains("release");
             bool isExe = Path.GetExtension(filename) == ".exe";

@@ -169,7 +169,7 @@ namespace VS_Release_Shortcutter
             bool isExe = Path.GetExtension(filename) == ".exe";
             bool inObjFolder = dirName.Contains(Path.DirectorySeparatorChar + "obj" + Path.DirectorySeparatorChar);
 
-            bool isProjectExe = filename.Contains(@"vshost");
+            bool isHostingProcessExe = filename.Contains(@"vshost");
 
             bool ignoreAlwaysAppliedFiles =
                 filename.Contains(@"windowsapplication") |
@@ -188,7 +188,7 @@ namespace VS_Release_Shortcutter
             return inReleaseDir && 
                         isExe == true && 
                                 ignoreAlwaysAppliedFiles == false && 
-                                            isProjectExe == false && inObjFolder == false;
+                                            isHostingProcessExe == false && inObjFolder == false;
         }
 
         private void DeleteExistingShortcuts()
